@@ -1,0 +1,168 @@
+using System;
+using System.Windows.Forms;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.Threading;
+
+namespace ImageMatch
+{
+    public class CPSO
+    {
+        private Bitmap modelBmp;
+        private Bitmap matchBmp;
+        private int pNum;
+        private Thread[] psoThread;
+        private string[] time;
+        private int[,] bestPt;
+        private double ee;
+        private Size modelSize;
+        private Size matchSize;
+        private int threadNum = 0;
+        private bool bSyn;
+
+        public CPSO(int pNum, Bitmap moBmp, Bitmap maBmp, double ee)
+        { 
+            this.pNum = pNum;
+            this.modelBmp = moBmp;
+            this.matchBmp = maBmp;
+            this.ee = ee;
+
+            modelSize = modelBmp.Size;
+            matchSize = matchBmp.Size;
+
+            /// 创建线程ID
+            psoThread = new Thread[pNum];
+            
+            /// 各个线程计算时间
+            time = new string[pNum];
+
+            // Each row holds the count, then the x offset, then the y offset.
+            bestPt = new int[pNum, 3];
+            bSyn = false;
+        }
+        ~CPSO()
+        {
+            GC.Collect();
+        }
+        public bool BeginSearch()
+        {
+            //多线程创建
+            for (int i = 0; i < pNum; i++)
+            {
+                if (psoThread[i] == null || !psoThread[i].IsAlive)
+                {
+                    psoThread[i] = new Thread(new ThreadStart(PsoSearch));
+                    psoThread[i].Name = i.ToString();
+                    psoThread[i].IsBackground = true;
+                    psoThread[i].Start();
+                }
+            }
+
+            while (threadNum != pNum);
+
+            // This releases the threads waiting at the end of PsoSearch. Until then each keeps its
+            // count in threadNum, so the wait above can see that all of them have started.
+            bSyn = true;
+            return true;
+        }
+        public int[,] GetResult()
+        {
+            //子线程运行结束，回传结果
+            while (threadNum > 0)
+            {
+                Thread.Sleep(1);
+            }
+
+            for (int i = 0; i < pNum; i++)
+            {
+                if (psoThread[i] == null || !psoThread[i].IsAlive)
+                    continue;
+                psoThread[i].Abort();
+            }
+
+            return bestPt;
+        }
+
+        public string[] GetTime()
+        {
+            //子线程运行结束，回传时间
+            while (threadNum > 0)
+            {
+                Thread.Sleep(1);
+            }
+
+            return time;
+        }
+        
+        private void PsoSearch()
+        {
+            // The value taken from the shared counter becomes this thread's index, which picks
+            // both its band of rows and its slot in time and bestPt.
+            int num = threadNum++;
+            // Each thread works on its own copies, because one Bitmap cannot be read by several
+            // threads at once through GetPixel.
+            Bitmap tempMoBmp = new Bitmap(modelBmp);
+            Bitmap tempMaBmp = new Bitmap(matchBmp);
+            int p1 = matchSize.Width - modelSize.Width; //所有线程均需遍历宽度
+            // Integer division, so each band has the same number of rows. For example, a height
+            // difference of 10 with 3 threads gives bands of 3 rows starting at 0, 3 and 6.
+            int p2 = (matchSize.Height - modelSize.Height) / pNum; //把母板的高度平均分给每个线程
+            int num2 = p2 * num; //不同编号线程跳转到相应位置
+            
+            int[,] dt = new int[p1, p2];
+            DateTime dt1 = System.DateTime.Now;
+            for (int i1 = 0; i1 < p1; i1++)   //每个线程遍历宽度
+            {
+                for (int j1 = 0; j1 < p2; j1++)    //每个线程遍历高度
+                {
+                    int s = 0;
+                    double sum = 0;
+                    for (int i = 0; i < modelSize.Width; i++)
+                    {
+                        for (int j = 0; j < modelSize.Height; j++)
+                        {
+                            s++;
+                            Color color1 = tempMoBmp.GetPixel(i, j);
+                            Color color2 = tempMaBmp.GetPixel(i + i1, j + j1 + num2);
+                            sum += Math.Abs(Convert.ToDouble(color1.R) - Convert.ToDouble(color2.R));
+                            // Stop comparing once the difference exceeds the threshold.
+                            if (sum > ee)
+                                break;
+                        }
+                        if (sum > ee)
+                            break;
+                    }
+                    // s counts the pixels compared before the summed difference passed ee, so a
+                    // larger s means a longer run of close pixels and a better fit.
+                    dt[i1, j1] = s;
+                }
+            }
+            DateTime dt2 = System.DateTime.Now;
+            TimeSpan ts = dt2 - dt1;
+            time[num] = "粒子" + num.ToString() + "耗时：" + ts.TotalSeconds.ToString("0.000000") + " 秒\r\n";
+
+            bestPt[num, 0] = dt[0, 0];
+            ///最小值与最优值作比较
+            for (int i1 = 0; i1 < p1; i1++)
+            {
+                for (int j1 = 0; j1 < p2; j1++)
+                {
+                    // The strictly larger count wins, so on ties the first offset found is kept.
+                    // The stored coordinates change only when some count beats dt[0, 0].
+                    if (bestPt[num, 0] < dt[i1, j1])
+                    {
+                        bestPt[num, 0] = dt[i1, j1];
+                        bestPt[num, 1] = i1;
+                        bestPt[num, 2] = j1 + num2;
+                    }
+                }
+            }
+
+            while (!bSyn) ;//阻塞
+
+            threadNum--;
+        }
+
+    }
+
+}
