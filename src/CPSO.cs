@@ -98,7 +98,7 @@ namespace ImageMatch
         {
             // The value taken from the shared counter becomes this thread's index, which picks
             // both its band of rows and its slot in time and bestPt.
-            int num = threadNum++;
+            int num = Interlocked.Increment(ref threadNum) - 1;
             // Each thread works on its own copies, because one Bitmap cannot be read by several
             // threads at once through GetPixel.
             Bitmap tempMoBmp = new Bitmap(modelBmp);
@@ -142,13 +142,14 @@ namespace ImageMatch
             time[num] = "粒子" + num.ToString() + "耗时：" + ts.TotalSeconds.ToString("0.000000") + " 秒\r\n";
 
             bestPt[num, 0] = dt[0, 0];
+            bestPt[num, 2] = num2;
             ///最小值与最优值作比较
             for (int i1 = 0; i1 < p1; i1++)
             {
                 for (int j1 = 0; j1 < p2; j1++)
                 {
                     // The strictly larger count wins, so on ties the first offset found is kept.
-                    // The stored coordinates change only when some count beats dt[0, 0].
+                    // Until some count beats dt[0, 0], the stored coordinates stay at its offset, (0, num2).
                     if (bestPt[num, 0] < dt[i1, j1])
                     {
                         bestPt[num, 0] = dt[i1, j1];
@@ -160,7 +161,7 @@ namespace ImageMatch
 
             while (!bSyn) ;//阻塞
 
-            threadNum--;
+            Interlocked.Decrement(ref threadNum);
         }
 
     }

@@ -1,0 +1,20 @@
+using System;
+using System.Windows.Forms;
+
+namespace ImageMatch
+{
+    /// <summary>
+    /// 程序入口。
+    /// </summary>
+    static class Program
+    {
+        /// <summary>
+        /// 应用程序的主入口点。
+        /// </summary>
+        [STAThread]
+        static void Main()
+        {
+            Application.Run(new FrmMain());
+        }
+    }
+}
