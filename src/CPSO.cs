@@ -18,7 +18,7 @@ namespace ImageMatch
         private Size modelSize;
         private Size matchSize;
         private int threadNum = 0;
-        private bool bSyn;
+        private volatile bool bSyn;
 
         public CPSO(int pNum, Bitmap moBmp, Bitmap maBmp, double ee)
         { 
@@ -58,7 +58,7 @@ namespace ImageMatch
                 }
             }
 
-            while (threadNum != pNum);
+            while (Volatile.Read(ref threadNum) != pNum);
 
             // This releases the threads waiting at the end of PsoSearch. Until then each keeps its
             // count in threadNum, so the wait above can see that all of them have started.
@@ -100,14 +100,21 @@ namespace ImageMatch
             // both its band of rows and its slot in time and bestPt.
             int num = Interlocked.Increment(ref threadNum) - 1;
             // Each thread works on its own copies, because one Bitmap cannot be read by several
-            // threads at once through GetPixel.
-            Bitmap tempMoBmp = new Bitmap(modelBmp);
-            Bitmap tempMaBmp = new Bitmap(matchBmp);
+            // threads at once through GetPixel; the copies are made one thread at a time.
+            Bitmap tempMoBmp, tempMaBmp;
+            lock (modelBmp)
+            {
+                tempMoBmp = new Bitmap(modelBmp);
+                tempMaBmp = new Bitmap(matchBmp);
+            }
             int p1 = matchSize.Width - modelSize.Width; //所有线程均需遍历宽度
-            // Integer division, so each band has the same number of rows. For example, a height
-            // difference of 10 with 3 threads gives bands of 3 rows starting at 0, 3 and 6.
+            // Integer division, and the last band also takes the rows left over. For example, a
+            // height difference of 10 with 3 threads gives bands starting at 0, 3 and 6, the last
+            // of them 4 rows.
             int p2 = (matchSize.Height - modelSize.Height) / pNum; //把母板的高度平均分给每个线程
             int num2 = p2 * num; //不同编号线程跳转到相应位置
+            if (num == pNum - 1)
+                p2 = matchSize.Height - modelSize.Height - num2;
             
             int[,] dt = new int[p1, p2];
             DateTime dt1 = System.DateTime.Now;
@@ -138,10 +145,14 @@ namespace ImageMatch
                 }
             }
             DateTime dt2 = System.DateTime.Now;
+            tempMoBmp.Dispose();
+            tempMaBmp.Dispose();
             TimeSpan ts = dt2 - dt1;
             time[num] = "粒子" + num.ToString() + "耗时：" + ts.TotalSeconds.ToString("0.000000") + " 秒\r\n";
 
-            bestPt[num, 0] = dt[0, 0];
+            // A band with no rows keeps the count 0, so any band that was searched beats it.
+            if (dt.Length > 0)
+                bestPt[num, 0] = dt[0, 0];
             bestPt[num, 2] = num2;
             ///最小值与最优值作比较
             for (int i1 = 0; i1 < p1; i1++)

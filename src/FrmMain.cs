@@ -3,6 +3,8 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Threading;
+using System.IO;
+using System.Drawing.Imaging;
 
 
 //模板匹配图像处理软件
@@ -917,9 +919,10 @@ namespace ImageMatch
                 MessageBox.Show("图像不能为空");
                 return;
             }
-            // The template must fit inside the image in both directions, because every method
-            // slides it over the image.
-            if(modelBmp.Size.Width>matchBmp.Size.Width || modelBmp.Size.Height>matchBmp.Size.Height)
+            // The template must be smaller than the image in both directions, because every method
+            // slides it over the image and frames it with lines one pixel beyond its right and
+            // bottom edges.
+            if(modelBmp.Size.Width>=matchBmp.Size.Width || modelBmp.Size.Height>=matchBmp.Size.Height)
             {
                 MessageBox.Show("图像大小不正确");
                 return;
@@ -1014,37 +1017,36 @@ namespace ImageMatch
         private void MatchThread()
         {
             // Every exception, including the one raised by Stop, ends in a message box. The
-            // finally block always restores the controls and status from this worker thread.
+            // finally block always restores the controls and status, on the UI thread.
             try
             {
                switch (CGlobal.aIndex)
                 {
-                    // Cases 0 to 2 all run the same SSDA routine and differ only in the threshold.
-                    // With a threshold of 0 the walk stops at the first pixel whose red value
-                    // differs at all.
+                    // Cases 0 and 1 run the same SSDA routine and differ only in the threshold, and
+                    // case 2 runs the grey projection method.
                     case 0:
                         if(CGlobal.showChk1)
-                            txtResult.AppendText("匹配算法：基于灰度相关的匹配算法\r\n");
+                            AppendResult("匹配算法：基于灰度相关的匹配算法\r\n");
                         SSDA(1024);
                         break;
                     case 1:
                         if (CGlobal.showChk1)						
-                            txtResult.AppendText("匹配算法：序贯相似检测算法（SSDA）\r\n");
+                            AppendResult("匹配算法：序贯相似检测算法（SSDA）\r\n");
                         SSDA(256);
                         break;
                     case 2:
                         if (CGlobal.showChk1)						
-                            txtResult.AppendText("匹配算法：基于灰度投影的图像匹配算法\r\n");
-                        SSDA(0);
+                            AppendResult("匹配算法：基于灰度投影的图像匹配算法\r\n");
+                        Wave_Projection(CGlobal.waveDepth, CGlobal.roughPtNum);
                         break;
                     case 3:
                         if (CGlobal.showChk1)						
-                            txtResult.AppendText("匹配算法：基于多尺度塔式小波分解的图像匹配算法\r\n");
+                            AppendResult("匹配算法：基于多尺度塔式小波分解的图像匹配算法\r\n");
                         Wave(CGlobal.waveDepth,CGlobal.roughPtNum,CGlobal.eeTop,CGlobal.eeButtom);				
                         break;
                     case 4:
                         if (CGlobal.showChk1)						
-                            txtResult.AppendText("匹配算法：基于PSO图像匹配算法\r\n");
+                            AppendResult("匹配算法：基于PSO图像匹配算法\r\n");
                         Pso(CGlobal.particleNum,CGlobal.ee2);	
                         break;
                 }
@@ -1055,13 +1057,33 @@ namespace ImageMatch
             }
             finally
             {
-                EnableCtrls();
-                tlStaLblStatus.Text = "状态：就绪";
+                UIInvoke(EnableCtrls);
+                UIInvoke(delegate { tlStaLblStatus.Text = "状态：就绪"; });
                 MessageBox.Show("匹配结束！", "消息",
                     MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
         }
 
+
+
+        /// <summary>
+        /// 在界面线程中执行对控件的修改，匹配线程经此更新结果栏、结果图和状态栏
+        /// </summary>
+        private void UIInvoke(MethodInvoker method)
+        {
+            if (InvokeRequired)
+                Invoke(method);
+            else
+                method();
+        }
+
+        /// <summary>
+        /// 在界面线程中向结果栏追加文字
+        /// </summary>
+        private void AppendResult(string text)
+        {
+            UIInvoke(delegate { txtResult.AppendText(text); });
+        }
 
 
         /// <summary>
@@ -1077,9 +1099,9 @@ namespace ImageMatch
                 {
                     modelPath = openDlg.FileName;
 
-                    // A Bitmap built from a path keeps the file open for as long as the bitmap
-                    // lives.
-                    modelBmp = new Bitmap(modelPath);
+                    // The bitmap is read from a copy of the file in memory, so the file is not
+                    // held open while the bitmap lives.
+                    modelBmp = new Bitmap(new MemoryStream(File.ReadAllBytes(modelPath)));
 
 
                     //初始化模板图控件
@@ -1105,7 +1127,7 @@ namespace ImageMatch
                 if (openDlg.FileName != "")
                 {
                     matchPath = openDlg.FileName;
-                    matchBmp = new Bitmap(matchPath);
+                    matchBmp = new Bitmap(new MemoryStream(File.ReadAllBytes(matchPath)));
               
                     picMatch.Image = (Image)matchBmp;
                 }
@@ -1153,8 +1175,8 @@ namespace ImageMatch
 
 
         /// <summary>
-        /// This turns off the cross-thread check, so MatchThread can write to txtResult, picResult
-        /// and the status label from its own thread without InvalidOperationException being raised.
+        /// This turns off the cross-thread check for what MatchThread still does from its own
+        /// thread, such as reading txtEE; its writes to the controls go through UIInvoke.
         /// </summary>
         private void FrmMain_Load(object sender, System.EventArgs e)
         {
@@ -1221,44 +1243,56 @@ namespace ImageMatch
             // Each step rescales from the original modelBmp to the shown size times 1.1, so the
             // picture is always resampled from the source rather than from a scaled copy. Sizes
             // compound and round: 100 becomes 110 and then 121, and a 0.9 step from 110 gives 99,
-            // not 100.
+            // not 100. The scaled copy that is replaced is disposed; the source is kept.
+            Image old = picModel.Image;
             picModel.Image  = new Bitmap(modelBmp, Convert.ToInt32(picModel.Image.Size.Width * 1.1f),
                                                  Convert.ToInt32(picModel.Image.Size.Height * 1.1f));
+            if (old != modelBmp) old.Dispose();
         }
 
         private void btnIn1_Click(object sender, System.EventArgs e)
         {
             if (picModel.Image == null) return;
+            Image old = picModel.Image;
             picModel.Image  = new Bitmap(modelBmp, Convert.ToInt32(picModel.Image.Size.Width * 0.9f),
                                          Convert.ToInt32(picModel.Image.Size.Height * 0.9f));
+            if (old != modelBmp) old.Dispose();
         }
 
         private void btnOut2_Click(object sender, System.EventArgs e)
         {
             if (picMatch.Image == null) return;
+            Image old = picMatch.Image;
             picMatch.Image  = new Bitmap(matchBmp, Convert.ToInt32(picMatch.Image.Size.Width * 1.1f),
                                          Convert.ToInt32(picMatch.Image.Size.Height * 1.1f));
+            if (old != matchBmp) old.Dispose();
         }
 
         private void btnIn2_Click(object sender, System.EventArgs e)
         {
             if (picMatch.Image == null) return;
+            Image old = picMatch.Image;
             picMatch.Image  = new Bitmap(matchBmp, Convert.ToInt32(picMatch.Image.Size.Width * 0.9f),
                                          Convert.ToInt32(picMatch.Image.Size.Height * 0.9f));
+            if (old != matchBmp) old.Dispose();
         }
 
         private void btnOut3_Click(object sender, System.EventArgs e)
         {
             if (picResult.Image == null) return;
+            Image old = picResult.Image;
             picResult.Image  = new Bitmap(resultBmp, Convert.ToInt32(picResult.Image.Size.Width * 1.1f),
                                          Convert.ToInt32(picResult.Image.Size.Height * 1.1f));
+            if (old != resultBmp) old.Dispose();
         }
 
         private void btnIn3_Click(object sender, System.EventArgs e)
         {
             if (picResult.Image == null) return;
+            Image old = picResult.Image;
             picResult.Image  = new Bitmap(resultBmp, Convert.ToInt32(picResult.Image.Size.Width * 0.9f),
                                          Convert.ToInt32(picResult.Image.Size.Height * 0.9f));
+            if (old != resultBmp) old.Dispose();
         }
 
 
@@ -1316,7 +1350,7 @@ namespace ImageMatch
             saveDlg.Title = "模板图另存为……";
             if (saveDlg.ShowDialog() == DialogResult.OK && saveDlg.FileName != "")
             {
-                modelBmp.Save(saveDlg.FileName);
+                SaveImage(modelBmp);
             }
         }
 
@@ -1326,7 +1360,7 @@ namespace ImageMatch
             saveDlg.Title = "匹配图另存为……";
             if (saveDlg.ShowDialog() == DialogResult.OK && saveDlg.FileName != "")
             {
-                matchBmp.Save(saveDlg.FileName);
+                SaveImage(matchBmp);
             }
         }
 
@@ -1336,7 +1370,7 @@ namespace ImageMatch
             saveDlg.Title = "保存匹配结果图";
             if (saveDlg.ShowDialog() == DialogResult.OK && saveDlg.FileName != "")
             {
-                resultBmp.Save(saveDlg.FileName);
+                SaveImage(resultBmp);
             }
         }
 
@@ -1345,6 +1379,20 @@ namespace ImageMatch
 
 
 
+
+        /// <summary>
+        /// 按所选文件名的扩展名保存图像：.tif 存为 TIFF，.jpg 存为 JPEG，其余仍按图像原来的格式
+        /// </summary>
+        private void SaveImage(Image img)
+        {
+            string ext = Path.GetExtension(saveDlg.FileName).ToLower();
+            if (ext == ".tif")
+                img.Save(saveDlg.FileName, ImageFormat.Tiff);
+            else if (ext == ".jpg")
+                img.Save(saveDlg.FileName, ImageFormat.Jpeg);
+            else
+                img.Save(saveDlg.FileName);
+        }
 
         private void mnuShowImgInfo_Click(object sender, System.EventArgs e)
         {
@@ -1407,9 +1455,9 @@ namespace ImageMatch
                 string resultTime = arrTime[0];
 
                 if (CGlobal.showChk2)
-                    txtResult.AppendText("模板图文件：" + modelPath + " \r\n");
+                    AppendResult("模板图文件：" + modelPath + " \r\n");
                 if(CGlobal.showChk3)
-                    txtResult.AppendText("匹配图文件：" + matchPath + " \r\n\r\n");
+                    AppendResult("匹配图文件：" + matchPath + " \r\n\r\n");
 
                 //循环，遍历每一个点
                 for(int i=0; i<pNum; ++i)
@@ -1428,20 +1476,20 @@ namespace ImageMatch
                     {
                         // Entries with no time text are skipped.
                         if(arrTime[i]!=null)
-                            txtResult.AppendText(arrTime[i]);
-                        txtResult.AppendText("匹配位置：("+arrResult[i,1]+","+arrResult[i,2]+") \r\n");                
-                        txtResult.Update();
+                            AppendResult(arrTime[i]);
+                        AppendResult("匹配位置：("+arrResult[i,1]+","+arrResult[i,2]+") \r\n");                
+                        UIInvoke(txtResult.Update);
                     }
                     
                 }// end of 匹配输出
 
                 if (CGlobal.showChk6)
-                    txtResult.AppendText("\r\n最佳匹配位置：("		+ resultCol + "," + resultRow +") \r\n");
+                    AppendResult("\r\n最佳匹配位置：("		+ resultCol + "," + resultRow +") \r\n");
                 // Substring(6) drops the first six characters of the chosen time text, which must
                 // be at least that long.
                 if (CGlobal.showChk5) 
-                    txtResult.AppendText("耗时：" + resultTime.Substring(6));
-                txtResult.Update();
+                    AppendResult("耗时：" + resultTime.Substring(6));
+                UIInvoke(txtResult.Update);
 
 
                 //根据返回的匹配的score值，画上匹配的位置，显示图像
@@ -1459,7 +1507,7 @@ namespace ImageMatch
                     resultBmp.SetPixel(resultCol+i, resultRow, Color.White);
                     resultBmp.SetPixel(resultCol+i, resultRow+modelBmp.Size.Height, Color.White);
                 }
-                picResult.Image = (Image)resultBmp;
+                UIInvoke(delegate { picResult.Image = (Image)resultBmp; });
 
             }// end of (pso.BeginSearch())
 
@@ -1526,16 +1574,16 @@ namespace ImageMatch
             DateTime endTime = DateTime.Now;
             TimeSpan ts = endTime - startTime;
             if (CGlobal.showChk2)
-                txtResult.AppendText("模板图文件：" + modelPath + " \r\n");
+                AppendResult("模板图文件：" + modelPath + " \r\n");
             if (CGlobal.showChk3)
-                txtResult.AppendText("匹配图文件：" + matchPath + " \r\n\r\n");
+                AppendResult("匹配图文件：" + matchPath + " \r\n\r\n");
 
             if (CGlobal.showChk5)
             {
                 // The time covers only the scoring loop, not the search for the best score or the
                 // drawing.
-                txtResult.AppendText("耗时：" + ts.TotalSeconds.ToString("0.000000") + " 秒\r\n");
-                txtResult.Update();
+                AppendResult("耗时：" + ts.TotalSeconds.ToString("0.000000") + " 秒\r\n");
+                UIInvoke(txtResult.Update);
             }
 
             
@@ -1561,8 +1609,8 @@ namespace ImageMatch
             //加白框显示匹配结果
             if (CGlobal.showChk6)
             {
-                txtResult.AppendText("匹配位置：(" + maxX + "," + maxY + ") \r\n");
-                txtResult.Update();
+                AppendResult("匹配位置：(" + maxX + "," + maxY + ") \r\n");
+                UIInvoke(txtResult.Update);
             }
 
             // resultBmp is a fresh copy, so matchBmp itself stays unmarked.
@@ -1583,7 +1631,7 @@ namespace ImageMatch
                 resultBmp.SetPixel(maxX+i, maxY, Color.White);
                 resultBmp.SetPixel(maxX+i, maxY+lsModel.Height, Color.White);
             }
-            picResult.Image = (Image)resultBmp;
+            UIInvoke(delegate { picResult.Image = (Image)resultBmp; });
         }// end of SSDA
 
 
@@ -1630,9 +1678,9 @@ namespace ImageMatch
 
             //展示匹配算法的数值
             if (CGlobal.showChk2)
-                txtResult.AppendText("模板图文件：" + modelPath + " \r\n");
+                AppendResult("模板图文件：" + modelPath + " \r\n");
             if (CGlobal.showChk3)
-                txtResult.AppendText("匹配图文件：" + matchPath + " \r\n\r\n");
+                AppendResult("匹配图文件：" + matchPath + " \r\n\r\n");
 
 
             //记录算法开始时间，用于最后进行性能估计
@@ -1665,6 +1713,8 @@ namespace ImageMatch
                     pMatch[x, y] = tmpIndex;
                 }
             }
+            modelBmp_d.Dispose();
+            matchBmp_d.Dispose();
 
 
 
@@ -1709,7 +1759,7 @@ namespace ImageMatch
             int[] tmpPMatch2 = CheckPt(dept, pMatch2[0, 1], pMatch2[0, 2], eeButtom);
             if (CGlobal.showChk4)
             {
-                txtResult.AppendText("粗匹配位置0：(" + pMatch2[0, 1] + "," + pMatch2[0, 2] + ") \r\n");
+                AppendResult("粗匹配位置0：(" + pMatch2[0, 1] + "," + pMatch2[0, 2] + ") \r\n");
             }
             // Each remaining candidate is refined at full resolution. The strict comparison keeps
             // the earlier, higher-ranked coarse candidate on ties.
@@ -1718,7 +1768,7 @@ namespace ImageMatch
                 int[] pp = CheckPt(dept, pMatch2[p, 1], pMatch2[p, 2], eeButtom);			
                 if (CGlobal.showChk4)
                 {
-                    txtResult.AppendText("粗匹配位置" + p + "：(" + pMatch2[p, 1] + "," + pMatch2[p, 2] + ") \r\n");
+                    AppendResult("粗匹配位置" + p + "：(" + pMatch2[p, 1] + "," + pMatch2[p, 2] + ") \r\n");
                 }
 
                 //如果下面一个位置的匹配程度更高，那么就更新为相对比较大的值
@@ -1734,7 +1784,7 @@ namespace ImageMatch
             DateTime endTime = DateTime.Now;
             // The time covers both the coarse pass and the refining pass.
             TimeSpan ts = endTime - startTime;
-            if (CGlobal.showChk5) txtResult.AppendText("\r\n\r\n耗时：" + ts.TotalSeconds.ToString("0.000000") + " 秒\r\n");
+            if (CGlobal.showChk5) AppendResult("\r\n\r\n耗时：" + ts.TotalSeconds.ToString("0.000000") + " 秒\r\n");
 
 
 
@@ -1743,8 +1793,8 @@ namespace ImageMatch
             int maxY = tmpPMatch2[2];
             if (CGlobal.showChk6)
             {
-                txtResult.AppendText("匹配位置：("		+ maxX + ","		+ maxY + ") \r\n");
-                txtResult.Update();		
+                AppendResult("匹配位置：("		+ maxX + ","		+ maxY + ") \r\n");
+                UIInvoke(txtResult.Update);		
             }
 
             resultBmp = new Bitmap(matchBmp);
@@ -1761,7 +1811,7 @@ namespace ImageMatch
                 resultBmp.SetPixel(maxX+i, maxY, Color.White);
                 resultBmp.SetPixel(maxX+i, maxY+mBmp.Size.Height, Color.White);
             }
-            picResult.Image = (Image)resultBmp;
+            UIInvoke(delegate { picResult.Image = (Image)resultBmp; });
 
         }
 
@@ -1792,8 +1842,13 @@ namespace ImageMatch
             int prR = posR * dept - dept ;
             // posR is used as the column (x) and posC as the row (y). The search starts one factor
             // before the scaled coarse position. With dept = 4 and coarse column 10 it covers
-            // columns 36 to 43 around the scaled 40. Negative starts are clamped to 0.
+            // columns 36 to 43 around the scaled 40. Starts are clamped to the last window that
+            // fits in the image, and then to 0.
             int pcR = posC * dept - dept;
+            if (prR > matchBmp.Size.Width - modelBmp.Size.Width - w)
+                prR = matchBmp.Size.Width - modelBmp.Size.Width - w;
+            if (pcR > matchBmp.Size.Height - modelBmp.Size.Height - h)
+                pcR = matchBmp.Size.Height - modelBmp.Size.Height - h;
             if (prR < 0)
                 prR = 0;
             if (pcR < 0)
@@ -1937,6 +1992,8 @@ namespace ImageMatch
                     pMatch[x, y] = tmpIndex;
                 }
             }
+            modelBmp_d.Dispose();
+            matchBmp_d.Dispose();
 
 
 
@@ -1978,12 +2035,12 @@ namespace ImageMatch
             //================第二阶段，在原图上局部匹配======================
             int[] tmpPMatch2 = CheckPt(dept, pMatch2[0, 1], pMatch2[0, 2], ee);
             // This method writes its output regardless of the display options in CGlobal.
-            txtResult.AppendText("粗匹配位置0：(" + pMatch2[0, 1] + "," + pMatch2[0, 2] + ") \r\n");
+            AppendResult("粗匹配位置0：(" + pMatch2[0, 1] + "," + pMatch2[0, 2] + ") \r\n");
 
             for (int p=1; p<posNum; ++p)
             {
                 int[] pp = CheckPt(dept, pMatch2[p, 1], pMatch2[p, 2], ee);	
-                txtResult.AppendText("粗匹配位置" + p + "：(" + pMatch2[p, 1] + "," + pMatch2[p, 2] + ") \r\n");
+                AppendResult("粗匹配位置" + p + "：(" + pMatch2[p, 1] + "," + pMatch2[p, 2] + ") \r\n");
 
                 if (tmpPMatch2[0] < pp[0])
                 {
@@ -1998,15 +2055,15 @@ namespace ImageMatch
             //使用记录程序的运行时间
             DateTime endTime = DateTime.Now;
             TimeSpan ts = endTime - startTime;
-            txtResult.AppendText("\r\n\r\n耗时：" + ts.TotalSeconds.ToString("0.000000") + " 秒\r\n");
+            AppendResult("\r\n\r\n耗时：" + ts.TotalSeconds.ToString("0.000000") + " 秒\r\n");
 
 
 
             //计算匹配的响应，在原图上叠加出模板图，以此验证匹配算法的正确性
             int maxX = tmpPMatch2[1];
             int maxY = tmpPMatch2[2];
-            txtResult.AppendText("匹配位置：("		+ maxX + ","		+ maxY + ") \r\n");
-            txtResult.Update();		
+            AppendResult("匹配位置：("		+ maxX + ","		+ maxY + ") \r\n");
+            UIInvoke(txtResult.Update);		
 
             resultBmp = new Bitmap(matchBmp);
             Bitmap mBmp = modelBmp;
@@ -2022,7 +2079,7 @@ namespace ImageMatch
                 resultBmp.SetPixel(maxX+i, maxY, Color.White);
                 resultBmp.SetPixel(maxX+i, maxY+mBmp.Size.Height, Color.White);
             }
-            picResult.Image = (Image)resultBmp;
+            UIInvoke(delegate { picResult.Image = (Image)resultBmp; });
 
         }// -------Wave_Projection Method
 

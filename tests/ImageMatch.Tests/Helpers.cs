@@ -71,10 +71,10 @@ namespace ImageMatch.Tests
 
             FrmMain frm = new FrmMain();
             Set(frm, "modelPath", modelPath);
-            Set(frm, "modelBmp", new Bitmap(modelPath));
+            Set(frm, "modelBmp", new Bitmap(new MemoryStream(File.ReadAllBytes(modelPath))));
             Get<System.Windows.Forms.PictureBox>(frm, "picModel").Image = Get<Bitmap>(frm, "modelBmp");
             Set(frm, "matchPath", matchPath);
-            Set(frm, "matchBmp", new Bitmap(matchPath));
+            Set(frm, "matchBmp", new Bitmap(new MemoryStream(File.ReadAllBytes(matchPath))));
             Get<System.Windows.Forms.PictureBox>(frm, "picMatch").Image = Get<Bitmap>(frm, "matchBmp");
             return frm;
         }
