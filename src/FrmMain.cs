@@ -1109,7 +1109,7 @@ namespace ImageMatch
                     // The panel is reset to 260 by 260 each time a template is loaded.
                     pnlModel.Height = 260;
 
-                    picModel.Image = (Image)modelBmp;
+                    picModel.Image = modelBmp;
                 }
             }
         }
@@ -1129,7 +1129,7 @@ namespace ImageMatch
                     matchPath = openDlg.FileName;
                     matchBmp = new Bitmap(new MemoryStream(File.ReadAllBytes(matchPath)));
               
-                    picMatch.Image = (Image)matchBmp;
+                    picMatch.Image = matchBmp;
                 }
             }
         }
@@ -1507,7 +1507,7 @@ namespace ImageMatch
                     resultBmp.SetPixel(resultCol+i, resultRow, Color.White);
                     resultBmp.SetPixel(resultCol+i, resultRow+modelBmp.Size.Height, Color.White);
                 }
-                UIInvoke(delegate { picResult.Image = (Image)resultBmp; });
+                UIInvoke(delegate { picResult.Image = resultBmp; });
 
             }// end of (pso.BeginSearch())
 
@@ -1631,7 +1631,7 @@ namespace ImageMatch
                 resultBmp.SetPixel(maxX+i, maxY, Color.White);
                 resultBmp.SetPixel(maxX+i, maxY+lsModel.Height, Color.White);
             }
-            UIInvoke(delegate { picResult.Image = (Image)resultBmp; });
+            UIInvoke(delegate { picResult.Image = resultBmp; });
         }// end of SSDA
 
 
@@ -1798,20 +1798,19 @@ namespace ImageMatch
             }
 
             resultBmp = new Bitmap(matchBmp);
-            Bitmap mBmp = modelBmp;
 
-            for (int i=0; i<mBmp.Size.Width; ++i)
+            for (int i=0; i<modelBmp.Size.Width; ++i)
             {
-                for (int j=0; j<mBmp.Size.Height; ++j)
+                for (int j=0; j<modelBmp.Size.Height; ++j)
                 {
-                    resultBmp.SetPixel(maxX+i, maxY+j, mBmp.GetPixel(i, j));
+                    resultBmp.SetPixel(maxX+i, maxY+j, modelBmp.GetPixel(i, j));
                     resultBmp.SetPixel(maxX, maxY+j, Color.White);
-                    resultBmp.SetPixel(maxX+mBmp.Size.Width, maxY+j, Color.White);
+                    resultBmp.SetPixel(maxX+modelBmp.Size.Width, maxY+j, Color.White);
                 }
                 resultBmp.SetPixel(maxX+i, maxY, Color.White);
-                resultBmp.SetPixel(maxX+i, maxY+mBmp.Size.Height, Color.White);
+                resultBmp.SetPixel(maxX+i, maxY+modelBmp.Size.Height, Color.White);
             }
-            UIInvoke(delegate { picResult.Image = (Image)resultBmp; });
+            UIInvoke(delegate { picResult.Image = resultBmp; });
 
         }
 
@@ -2066,20 +2065,19 @@ namespace ImageMatch
             UIInvoke(txtResult.Update);		
 
             resultBmp = new Bitmap(matchBmp);
-            Bitmap mBmp = modelBmp;
 
-            for (int i=0; i<mBmp.Size.Width; ++i)
+            for (int i=0; i<modelBmp.Size.Width; ++i)
             {
-                for (int j=0; j<mBmp.Size.Height; ++j)
+                for (int j=0; j<modelBmp.Size.Height; ++j)
                 {
-                    resultBmp.SetPixel(maxX+i, maxY+j, mBmp.GetPixel(i, j));
+                    resultBmp.SetPixel(maxX+i, maxY+j, modelBmp.GetPixel(i, j));
                     resultBmp.SetPixel(maxX, maxY+j, Color.White);
-                    resultBmp.SetPixel(maxX+mBmp.Size.Width, maxY+j, Color.White);
+                    resultBmp.SetPixel(maxX+modelBmp.Size.Width, maxY+j, Color.White);
                 }
                 resultBmp.SetPixel(maxX+i, maxY, Color.White);
-                resultBmp.SetPixel(maxX+i, maxY+mBmp.Size.Height, Color.White);
+                resultBmp.SetPixel(maxX+i, maxY+modelBmp.Size.Height, Color.White);
             }
-            UIInvoke(delegate { picResult.Image = (Image)resultBmp; });
+            UIInvoke(delegate { picResult.Image = resultBmp; });
 
         }// -------Wave_Projection Method
 
@@ -2108,7 +2106,7 @@ namespace ImageMatch
                 {
                     // Each entry is the sum of the red values in one column, at most 255 times
                     // height.
-                    arr[i] = arr[i] + (int)bmp.GetPixel(x + i, y + j).R;
+                    arr[i] = arr[i] + bmp.GetPixel(x + i, y + j).R;
                 }
             }
             return arr;
