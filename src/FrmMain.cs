@@ -1820,11 +1820,11 @@ namespace ImageMatch
         /// 在指定的范围内再次进行匹配
         /// </summary>
         /// <param name="dept">小波的乘数</param>
-        /// <param name="posR">粗匹配位置的列</param>
-        /// <param name="posC">粗匹配位置的行</param>
+        /// <param name="posCol">粗匹配位置的列</param>
+        /// <param name="posRow">粗匹配位置的行</param>
         /// <param name="ee">阈值</param>
         /// <returns>返回最佳响应值及其位置</returns>
-        private int[] CheckPt(int dept, int posR, int posC, double ee)
+        private int[] CheckPt(int dept, int posCol, int posRow, double ee)
         {
             // The local window is twice the scale factor in each direction, clamped to the room
             // the full-size template has inside the image. With dept = 4 it is 8 by 8.
@@ -1838,20 +1838,19 @@ namespace ImageMatch
             int[,] pMatch = new int[w, h];
 
             //将粗匹配位置换算到原图上，作为局部搜索的起点
-            int prR = posR * dept - dept ;
-            // posR is used as the column (x) and posC as the row (y). The search starts one factor
-            // before the scaled coarse position. With dept = 4 and coarse column 10 it covers
-            // columns 36 to 43 around the scaled 40. Starts are clamped to the last window that
-            // fits in the image, and then to 0.
-            int pcR = posC * dept - dept;
-            if (prR > matchBmp.Size.Width - modelBmp.Size.Width - w)
-                prR = matchBmp.Size.Width - modelBmp.Size.Width - w;
-            if (pcR > matchBmp.Size.Height - modelBmp.Size.Height - h)
-                pcR = matchBmp.Size.Height - modelBmp.Size.Height - h;
-            if (prR < 0)
-                prR = 0;
-            if (pcR < 0)
-                pcR = 0;
+            int startCol = posCol * dept - dept ;
+            // The search starts one factor before the scaled coarse position. With dept = 4 and
+            // coarse column 10 it covers columns 36 to 43 around the scaled 40. Starts are clamped
+            // to the last window that fits in the image, and then to 0.
+            int startRow = posRow * dept - dept;
+            if (startCol > matchBmp.Size.Width - modelBmp.Size.Width - w)
+                startCol = matchBmp.Size.Width - modelBmp.Size.Width - w;
+            if (startRow > matchBmp.Size.Height - modelBmp.Size.Height - h)
+                startRow = matchBmp.Size.Height - modelBmp.Size.Height - h;
+            if (startCol < 0)
+                startCol = 0;
+            if (startRow < 0)
+                startRow = 0;
 
             //循环行累计
             for (int col = 0; col < w; col++)
@@ -1870,7 +1869,7 @@ namespace ImageMatch
                             // counted, so every visited offset scores at least 1.
                             index++;
                             Color ppModel = modelBmp.GetPixel(i, j);
-                            Color ppMatch = matchBmp.GetPixel(i + prR + col, j + pcR + row);
+                            Color ppMatch = matchBmp.GetPixel(i + startCol + col, j + startRow + row);
                             sum+= System.Math.Abs((Convert.ToDouble(ppModel.R) - Convert.ToDouble(ppMatch.R)));
                             if (sum > ee)
                                 break;
@@ -1895,8 +1894,8 @@ namespace ImageMatch
                     if(retData[0] < pMatch[col, row])
                     {
                         retData[0] = pMatch[col, row];
-                        retData[1] = prR + col;
-                        retData[2] = pcR + row;
+                        retData[1] = startCol + col;
+                        retData[2] = startRow + row;
                     }
                 }
             }
