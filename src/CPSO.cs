@@ -112,11 +112,11 @@ namespace ImageMatch
             // height difference of 10 with 3 threads gives bands starting at 0, 3 and 6, the last
             // of them 4 rows.
             int p2 = (matchSize.Height - modelSize.Height) / pNum; //把母板的高度平均分给每个线程
-            int num2 = p2 * num; //不同编号线程跳转到相应位置
+            int startRow = p2 * num; //不同编号线程跳转到相应位置
             if (num == pNum - 1)
-                p2 = matchSize.Height - modelSize.Height - num2;
+                p2 = matchSize.Height - modelSize.Height - startRow;
             
-            int[,] dt = new int[p1, p2];
+            int[,] pMatch = new int[p1, p2];
             DateTime dt1 = System.DateTime.Now;
             for (int i1 = 0; i1 < p1; i1++)   //每个线程遍历宽度
             {
@@ -130,7 +130,7 @@ namespace ImageMatch
                         {
                             s++;
                             Color color1 = tempMoBmp.GetPixel(i, j);
-                            Color color2 = tempMaBmp.GetPixel(i + i1, j + j1 + num2);
+                            Color color2 = tempMaBmp.GetPixel(i + i1, j + j1 + startRow);
                             sum += Math.Abs(Convert.ToDouble(color1.R) - Convert.ToDouble(color2.R));
                             // Stop comparing once the difference exceeds the threshold.
                             if (sum > ee)
@@ -141,7 +141,7 @@ namespace ImageMatch
                     }
                     // s counts the pixels compared before the summed difference passed ee, so a
                     // larger s means a longer run of close pixels and a better fit.
-                    dt[i1, j1] = s;
+                    pMatch[i1, j1] = s;
                 }
             }
             DateTime dt2 = System.DateTime.Now;
@@ -151,21 +151,21 @@ namespace ImageMatch
             time[num] = "粒子" + num.ToString() + "耗时：" + ts.TotalSeconds.ToString("0.000000") + " 秒\r\n";
 
             // A band with no rows keeps the count 0, so any band that was searched beats it.
-            if (dt.Length > 0)
-                bestPt[num, 0] = dt[0, 0];
-            bestPt[num, 2] = num2;
+            if (pMatch.Length > 0)
+                bestPt[num, 0] = pMatch[0, 0];
+            bestPt[num, 2] = startRow;
             ///最小值与最优值作比较
             for (int i1 = 0; i1 < p1; i1++)
             {
                 for (int j1 = 0; j1 < p2; j1++)
                 {
                     // The strictly larger count wins, so on ties the first offset found is kept.
-                    // Until some count beats dt[0, 0], the stored coordinates stay at its offset, (0, num2).
-                    if (bestPt[num, 0] < dt[i1, j1])
+                    // Until some count beats pMatch[0, 0], the stored coordinates stay at its offset, (0, startRow).
+                    if (bestPt[num, 0] < pMatch[i1, j1])
                     {
-                        bestPt[num, 0] = dt[i1, j1];
+                        bestPt[num, 0] = pMatch[i1, j1];
                         bestPt[num, 1] = i1;
-                        bestPt[num, 2] = j1 + num2;
+                        bestPt[num, 2] = j1 + startRow;
                     }
                 }
             }
